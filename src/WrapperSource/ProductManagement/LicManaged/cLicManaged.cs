@@ -342,7 +342,7 @@ using System.Security;
         public static bool SplashClose()
         {
             int num;
-            if ((int)Module1.SplashClose() == 0)
+            if (Module1.SplashClose() == 0)
             {
                 num = 0;
             }
@@ -350,15 +350,14 @@ using System.Security;
             {
                 num = 1;
             }
-            return (((byte) num) != 0);
+            return num != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SplashOnTop([MarshalAs(UnmanagedType.U1)] bool onTop)
         {
             int num;
-            int num2 = onTop ? 1 : 0;
-            if (Module1.SplashOnTop(num2) == 0)
+            if (Module1.SplashOnTop(onTop ? 1 : 0) == 0)
             {
                 num = 0;
             }
@@ -366,14 +365,14 @@ using System.Security;
             {
                 num = 1;
             }
-            return (((byte) num) != 0);
+            return num != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SplashProgress(int nStepId, int nPercentage)
         {
             int num;
-            if ((int)Module1.SplashProgress(nStepId, nPercentage) == 0)
+            if (Module1.SplashProgress(nStepId, nPercentage) == 0)
             {
                 num = 0;
             }
@@ -381,7 +380,7 @@ using System.Security;
             {
                 num = 1;
             }
-            return (((byte) num) != 0);
+            return num != 0;
         }
     }
 }
